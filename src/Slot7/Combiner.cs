@@ -94,7 +94,7 @@ namespace Slot7
             {
                 combos = FindCombos(field, Consts.lineCount);
                 return combos.All(x => winCombos.Contains(x)) && 
-                    (!finalCheck || combos.Count() == winCombos.Count()); //there should be same win combinations
+                    (!finalCheck || winCombos.All(x => combos.Count(y => y.Equals(x)) == winCombos.Count(y => y.Equals(x)))); //there should be same win combinations
             }
             catch
             {
