@@ -122,7 +122,7 @@ namespace Slot7
         /// <param name="field"></param>
         /// <param name="lineCount"></param>
         /// <returns></returns>
-        static List<Combo> FindCombos(int[,] field, int lineCount)
+        internal static List<Combo> FindCombos(int[,] field, int lineCount)
         {
             List<Combo> combos = new List<Combo>();
             for (int i = 0; i < lineCount; i++)

@@ -61,7 +61,7 @@ namespace Slot7
         /// <param name="payback"></param>
         /// <param name="lineCount"></param>
         /// <returns></returns>
-        static bool ReadConfig(int[,] payTable, out double payback, out int lineCount)
+        internal static bool ReadConfig(int[,] payTable, out double payback, out int lineCount)
         {
             try
             {
