@@ -29,7 +29,7 @@ namespace Slot7
 
         public static int[] GetLine(int[,] field, int lineNumber)
         {
-            int[] res = new int[5];
+            int[] res = new int[Consts.reelCount];
             for (int i = 0; i < res.Length; i++)
             {
                 res[i] = field[cells[lineNumber, i].Y, cells[lineNumber, i].X];

@@ -19,7 +19,7 @@ namespace Slot7
         public int[] GetLine(Combo combo)
         {
 
-            List<int> line = new List<int>(5);
+            List<int> line = new List<int>(Consts.reelCount);
 
             int count = Consts.reelCount - combo.Count;
 
@@ -61,12 +61,12 @@ namespace Slot7
         /// <returns></returns>
         public int[] GetParsedLine(Combo combo)
         {
-            int[] line = new int[5];
+            int[] line = new int[Consts.reelCount];
             for (int i = 0; i < line.Length; i++)
                 line[i] = Consts.emptySymbol;
 
             //Possible symbol positions
-            List<int> availablePos = Enumerable.Range(0, 5).ToList();
+            List<int> availablePos = Enumerable.Range(0, Consts.reelCount).ToList();
             for (int i = 0; i < combo.Count; i++)
             {
                 //Get random position
