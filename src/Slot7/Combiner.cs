@@ -50,7 +50,6 @@ namespace Slot7
                         try
                         {
                             //Try to find combs and check for redundanancy
-                            var cb = FindCombos(sample, Consts.lineCount);
                             bool redundancyFree = IsNoRedundantCombos(goodCombos, sample, false);
 
                             if (redundancyFree)

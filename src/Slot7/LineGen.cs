@@ -84,7 +84,7 @@ namespace Slot7
         /// <param name="line"></param>
         public void FillLineGaps(int[] line)
         {
-            var diffSymbs = line.Select(x => x).Distinct();
+            var diffSymbs = line.Distinct();
             List<int> possibleSymbs = Enumerable.Range(0, Consts.symbolCount).ToList();
             foreach (var item in diffSymbs)
                 possibleSymbs.Remove(item);
