@@ -30,10 +30,10 @@ namespace Slot7
             private set { price = value; }
         }
 
-        public Combo(int s, int c, int price)
+        public Combo(int symbol, int count, int price)
         {
-            this.Symbol = s;
-            this.Count = c;
+            this.Symbol = symbol;
+            this.Count = count;
             this.Price = price;
         }
 

@@ -40,11 +40,11 @@ namespace Slot7
             for (int i = 0; i < combo.Count; i++)
                 line.Add(combo.Symbol);
 
-            int headLengths = Consts.reelCount - tailLength - combo.Count;
-            if (headLengths < 0)
+            int headLength = Consts.reelCount - tailLength - combo.Count;
+            if (headLength < 0)
                 throw new ArithmeticException("tail must be non-negative");
 
-            for (int i = 0; i < headLengths; i++)
+            for (int i = 0; i < headLength; i++)
             {
                 int symb = possibleSymbs[rand.Next(possibleSymbs.Count)];
                 possibleSymbs.Remove(symb);
